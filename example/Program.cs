@@ -1,0 +1,6 @@
+public class Program
+{
+	public static void Main(string[] args)
+	{
+	}
+}

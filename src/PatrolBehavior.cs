@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// CodeActivation turns patrolling off, by its enabled flag, once the player comes in range.
+[System.Serializable]
+public class PatrolBehavior : MonoBehaviour 
+{
+}
