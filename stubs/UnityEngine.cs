@@ -153,8 +153,9 @@ namespace UnityEngine
 			timers = new List<KeyValuePair<float, Action>>();
 			foreach(KeyValuePair<float, Action> timer in waiting)
 			{
+				// Frame steps such as 0.1 s do not add up exactly in floats, so a hair's breadth counts as due.
 				float left = timer.Key - seconds * Time.timeScale;
-				if(left <= 0)
+				if(left <= 0.0001f)
 					timer.Value();
 				else
 					timers.Add(new KeyValuePair<float, Action>(left, timer.Value));
