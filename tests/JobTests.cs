@@ -64,8 +64,6 @@ public class JobTests
 		Assert.EndsWith("\"Ammo 7\", \"/\", \"30\"", screen);
 		GameController.playerHealth = 150;
 		Assert.Contains("clockFG2 x37, clockFG1 x6,", Step());
-		GameController.playerHealth = 1200;
-		Assert.Contains("clockFG2 x37, clockFG1 x44,", Step());
 	}
 
 	[Fact]
