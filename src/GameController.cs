@@ -116,7 +116,7 @@ public class GameController : MonoBehaviour
 			{
 				Time.timeScale = 1;
 				audio.enabled = true;
-				
+				Disable_Control.SetActive(true);
 			}
 		}
 		
@@ -325,7 +325,7 @@ public class GameController : MonoBehaviour
 		if(isPause == true)
 		{
 			
-			// Controls stay hidden while paused; Resume turns them back on.
+			// Controls stay hidden while paused; Resume or Escape turns them back on.
 			Disable_Control.SetActive(false);
 		
 			GUI.DrawTexture(new Rect(Screen.width* Mathf.Lerp(0.0f, -Screen.width/2, Time.smoothDeltaTime),(Screen.height*0.18f), Screen.width*0.85f, Screen.height*0.7f),pause);

@@ -85,6 +85,10 @@ public class JobTests
 		Assert.Contains("[Level1 timeScale=0 audio=off controls=off", Step());
 		Assert.Contains("pause, button 13 (410,202 512x101)", LevelScene.Describe());
 		Assert.Equal(0, PlayerPrefs.GetInt("Pause"));
+		Host.key = KeyCode.Escape;
+		Assert.Contains("timeScale=1 audio=on controls=on", Step());
+		Host.key = KeyCode.Escape;
+		Step();
 		Assert.Contains("timeScale=1 audio=on controls=on", Click(500, 250));
 		Assert.Contains("timeScale=0 audio=off controls=off", Click(1200, 30));
 		Assert.Equal(1, PlayerPrefs.GetInt("Pause"));
