@@ -366,11 +366,10 @@ public class GameController : MonoBehaviour
 // Invoke is queued every pass while dead; deathTrue turns true 2 s of scaled time later, then the
 // game-over screen freezes time.
 PlayerPrefs.SetInt("death",1);
-			// Deatth_Ad is static, so GameOver is written once per app run.
+			// Deatth_Ad is static, so GameOver and the interstitial come once per app run.
 			if(Deatth_Ad==true)
 			{
 				PlayerPrefs.SetInt("GameOver",1); 
-				Deatth_Ad=false;
 			}	
 			Invoke("Death",2);
 			

@@ -192,21 +192,32 @@ public class JobTests
 	[Fact]
 	public void DeathShowsGameOverTwoSecondsLaterAndRestartRevives()
 	{
-		GameController.Deatth_Ad = true;
-		Start("Level1");
-		GameController.playerHealth = 0;
-		Assert.DoesNotContain("clockBG", Step());
-		Assert.Equal(1, PlayerPrefs.GetInt("death"));
-		Assert.Equal(1, PlayerPrefs.GetInt("GameOver"));
-		Assert.DoesNotContain("gameOver", Step(19));
-		Assert.Contains("[Level1 timeScale=0 audio=off controls=off", Step());
-		Assert.Contains("gameOver, button 12 (410,252 512x101)", LevelScene.Describe());
-		Assert.True(GameController.isPlayerDestroyed);
-		Click(500, 300);
-		Assert.Contains("clockFG x37", Step());
-		Assert.Equal(1000, GameController.playerHealth);
-		GameController.playerHealth = 0;
-		Step();
-		Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			GameController.Deatth_Ad = true;
+			Start("Level1");
+			GameController.playerHealth = 0;
+			Assert.DoesNotContain("clockBG", Step());
+			Assert.Equal(1, PlayerPrefs.GetInt("death"));
+			Assert.Equal(1, PlayerPrefs.GetInt("GameOver"));
+			Assert.DoesNotContain("gameOver", Step(19));
+			Assert.Contains("[Level1 timeScale=0 audio=off controls=off", Step());
+			Assert.Contains("gameOver, button 12 (410,252 512x101)", LevelScene.Describe());
+			Assert.True(GameController.isPlayerDestroyed);
+			Click(500, 300);
+			Assert.Contains("clockFG x37", Step());
+			Assert.Equal(1000, GameController.playerHealth);
+			GameController.playerHealth = 0;
+			Step();
+			Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
+			Assert.Equal(1, output.ToString().Split("Interstitial ad requested").Length - 1);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
 	}
 }
