@@ -383,7 +383,7 @@ PlayerPrefs.SetInt("death",1);
 				if(Score > BestScore)
 				{
 					BestScore = Score;
-					PlayerPrefs.SetInt("BestScore	", BestScore);
+					PlayerPrefs.SetInt("BestScore	:", BestScore);
 					PlayerPrefs.Save();
 				}
 				
