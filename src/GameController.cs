@@ -201,7 +201,6 @@ public class GameController : MonoBehaviour
 			
 			
 			
-		}
 		
 		
 		if(Application.loadedLevelName=="Level1")
@@ -223,6 +222,7 @@ public class GameController : MonoBehaviour
 				audio.enabled = true;
 				Application.LoadLevel(0);
 				}
+		}
 		}
 		
 		

@@ -213,6 +213,9 @@ public class JobTests
 			GameController.playerHealth = 0;
 			Step();
 			Assert.Equal(0, PlayerPrefs.GetInt("GameOver"));
+			Step(20);
+			Click(500, 400);
+			Assert.Equal(0, Application.loadedLevel);
 			Assert.Equal(1, output.ToString().Split("Interstitial ad requested").Length - 1);
 		}
 		finally
