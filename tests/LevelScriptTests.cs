@@ -6,7 +6,7 @@ using Xunit;
 // The scripts keep static state (as in Unity), so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class LevelScriptTests
 {
 	static string Step(int frames = 1)
 	{
