@@ -128,7 +128,6 @@ public class GameController : MonoBehaviour
 	
 	
 	public void  OnGUI (){
-		bool j=true;
 		
 		// MissionCompleted 2 or 3 means the level is cleared. LevelClear is written once per
 		// controller instance.
@@ -270,9 +269,9 @@ public class GameController : MonoBehaviour
 					GUI.DrawTexture(new Rect((Screen.width*0.416f)+(Screen.width*0.00725f)*j1, Screen.height*0.081f, Screen.width*0.27f/50, Screen.height*0.046f),clockFG);				}
 			}
 			
-			// j is always true; the two flags alternate, so one shot button shows at a time and
+			// The two flags alternate, so one shot button shows at a time and
 			// Shot flips between 1 and 0.
-			if(firstTime == j)
+			if(firstTime)
 			{
 				
 				if(GUI.Button(new Rect((Screen.width*0.05f),(Screen.height*0.02f),(Screen.width*0.24f),(Screen.height*0.1f)),"",guiSkin.customStyles[19]))
@@ -283,7 +282,7 @@ public class GameController : MonoBehaviour
 				}
 			}
 			
-			if(firstTime2 == j)
+			if(firstTime2)
 			{
 				if(GUI.Button(new Rect((Screen.width*0.05f),(Screen.height*0.02f),(Screen.width*0.24f),(Screen.height*0.1f)),"",guiSkin.customStyles[20]))
 				{
