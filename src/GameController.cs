@@ -12,7 +12,7 @@ public class GameController : MonoBehaviour
 	public float currentHealth;
 	public AudioClip music;
 	private float pH1=800, pH;
-	bool firstTime=true ,firstTime2;
+	bool showShotOnButton=true ,showShotOffButton;
 	public Texture clockBG;
 	public Texture clockFG;
 	public static float playerHealth;
@@ -271,24 +271,24 @@ public class GameController : MonoBehaviour
 			
 			// The two flags alternate, so one shot button shows at a time and
 			// Shot flips between 1 and 0.
-			if(firstTime)
+			if(showShotOnButton)
 			{
 				
 				if(GUI.Button(new Rect((Screen.width*0.05f),(Screen.height*0.02f),(Screen.width*0.24f),(Screen.height*0.1f)),"",guiSkin.customStyles[19]))
 				{
 					PlayerPrefs.SetInt("Shot",1);
-					firstTime2 = true;
-					firstTime = false;
+					showShotOffButton = true;
+					showShotOnButton = false;
 				}
 			}
 			
-			if(firstTime2)
+			if(showShotOffButton)
 			{
 				if(GUI.Button(new Rect((Screen.width*0.05f),(Screen.height*0.02f),(Screen.width*0.24f),(Screen.height*0.1f)),"",guiSkin.customStyles[20]))
 				{
 					PlayerPrefs.SetInt("Shot",0);
-					firstTime = true;
-					firstTime2 = false;
+					showShotOnButton = true;
+					showShotOffButton = false;
 				}
 			}
 			
