@@ -78,8 +78,8 @@ public class GameController : MonoBehaviour
 		// The bar width scales with screen height, not width.
 		btnHealthWidth =(int)(Screen.height*2.3f);
 		btnHealthHeight = (int)(Screen.height*0.14f);
-		btnHealthX = (int)(Screen.width*0);
-		btnHealthY = (int)(Screen.height*0);
+		btnHealthX = Screen.width*0;
+		btnHealthY = Screen.height*0;
 	}
 	
 	public void  Update (){
