@@ -11,7 +11,7 @@ public class GameController : MonoBehaviour
 	
 	public float currentHealth;
 	public AudioClip music;
-	private float pH1=800, pH;
+	private float pH1=800, previousHealth;
 	bool showShotOnButton=true ,showShotOffButton;
 	public Texture clockBG;
 	public Texture clockFG;
@@ -60,9 +60,9 @@ public class GameController : MonoBehaviour
 	
 	
 		
-		// Read before the reset below, so pH holds the static health left over from the previous
-		// scene.
-		pH = playerHealth;
+		// Read before the reset below, so previousHealth holds the static health left over from the
+		// previous scene.
+		previousHealth = playerHealth;
 		
 		Disable_Control.SetActive(true);
 		
