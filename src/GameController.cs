@@ -314,7 +314,7 @@ public class GameController : MonoBehaviour
 
 			GUI.Label(new Rect((Screen.width*0.173f),(Screen.height*0.16f), Screen.width*0.2f, Screen.height*0.2f),"/",guiSkin.customStyles[0]);
 			
-			GUI.Label(new Rect((Screen.width*0.185f),(Screen.height*0.16f), Screen.width*0.2f, Screen.height*0.2f),string.Empty+GunJS.bulletCapacity,guiSkin.customStyles[0]);
+			GUI.Label(new Rect((Screen.width*0.185f),(Screen.height*0.16f), Screen.width*0.2f, Screen.height*0.2f),""+GunJS.bulletCapacity,guiSkin.customStyles[0]);
 			
 			}
 			
